@@ -11,6 +11,7 @@ namespace IxteRen
     {
         private static MovieExplorer m_Form;
         private LVSort m_lvSort = new LVSort();
+        private string m_sFolder;
 
         private MovieExplorer()
         {
@@ -34,12 +35,17 @@ namespace IxteRen
         {
             this.Text = String.Format("Movie Explorer v{0}", Assembly.GetExecutingAssembly().GetName().Version);
             _List.ListViewItemSorter = m_lvSort;
+
+            // Mono answers a menu shortcut only when it was set on an item already laid out, which
+            // InitializeComponent does not do, so F5 is set again here for Refresh.
+            _MenuItemRefresh.ShortcutKeys = Keys.None;
+            _MenuItemRefresh.ShortcutKeys = Keys.F5;
         }
 
         private void OnLoad()
         {
             _List.Items.Clear();
-            MovieLoader loader = new MovieLoader(_FolderBrowser.SelectedPath);
+            MovieLoader loader = new MovieLoader(m_sFolder);
             loader.RunWorkerCompleted += new RunWorkerCompletedEventHandler(loader_RunWorkerCompleted);
             loader.RunWorkerAsync();
             _MenuStrip.Enabled = false;
@@ -113,6 +119,7 @@ namespace IxteRen
         {
             if (_FolderBrowser.ShowDialog() == DialogResult.OK)
             {
+                m_sFolder = _FolderBrowser.SelectedPath;
                 OnLoad();
             }
         }
@@ -120,8 +127,8 @@ namespace IxteRen
         private void refreshToolStripMenuItem_Click(object sender, EventArgs e)
         {
             
-            // Rescans the folder last picked in the dialog. Before any Open, this is whatever
-            // SelectedPath the dialog starts with.
+            // Rescans the folder last opened. Before any Open there is none, and the scan ends at
+            // once.
             OnLoad();
         }
 
@@ -145,8 +152,8 @@ namespace IxteRen
                 return;
             }
 
-            // The same dialog is reused for the target folder, so after a copy, Refresh scans the
-            // target folder and not the source folder.
+            // The same dialog is reused for the target folder; Refresh still scans the folder last
+            // opened.
             if (_FolderBrowser.ShowDialog() == DialogResult.OK)
             {
                 MovieCopy copy = new MovieCopy(selectedFiles, _FolderBrowser.SelectedPath);

@@ -17,7 +17,7 @@ namespace IxteRen
         #region members
         /// <summary>
         /// Static, so every loader shares one Imdb instance. Each constructor adds its own
-        /// handlers, which OnDoWork removes when the scan ends.
+        /// handlers, which OnDoWork removes however the scan ends.
         /// </summary>
         static Imdb imdb = new Imdb();
         static object m_lock = new object();
@@ -38,42 +38,49 @@ namespace IxteRen
         {
             int i = 0;
 
-            string[] files = Directory.GetFiles(m_sPath);
-            
-            foreach(string file in files)
+            try
             {
-                FileInfo info = new FileInfo(file);
-
-                if (info.Extension.ToUpper() == ".AVI")
+                string[] files = Directory.GetFiles(m_sPath);
+            
+                foreach(string file in files)
                 {
-                    string sName = info.Name.Substring(0, info.Name.LastIndexOf('.'));
+                    FileInfo info = new FileInfo(file);
 
-                    // The lock is taken before the search starts, and Wait releases it. A callback
-                    // that fires straight away therefore blocks on Enter until this thread is
-                    // waiting, so its Pulse cannot be lost.
-                    Monitor.Enter(m_lock);
+                    if (info.Extension.ToUpper() == ".AVI")
                     {
-                        MovieExplorer.Instance.SetStatusLabel("Processing " + sName + "...");
-                        MovieExplorer.Instance.SetStatusProgress(++i, files.Count());
-                        
-                        m_sFilename = info.Name;
-                        // The callbacks read these fields to label the list item, so they must be
-                        // set before the search starts. m_sPath stops being the folder from here
-                        // on.
-                        m_sPath     = file;
-                        imdb.SearchMovieAsync(sName, false, false);
+                        string sName = info.Name.Substring(0, info.Name.LastIndexOf('.'));
 
-                        // This wait ends only when one of the three callbacks pulses. If none of
-                        // them runs for a file, the scan stalls here.
-                        Monitor.Wait(m_lock);
+                        // The lock is taken before the search starts, and Wait releases it. A callback
+                        // that fires straight away therefore blocks on Enter until this thread is
+                        // waiting, so its Pulse cannot be lost.
+                        Monitor.Enter(m_lock);
+                        {
+                            MovieExplorer.Instance.SetStatusLabel("Processing " + sName + "...");
+                            MovieExplorer.Instance.SetStatusProgress(++i, files.Count());
+                        
+                            m_sFilename = info.Name;
+                            // The callbacks read these fields to label the list item, so they must be
+                            // set before the search starts. m_sPath stops being the folder from here
+                            // on.
+                            m_sPath     = file;
+                            imdb.SearchMovieAsync(sName, false, false);
+
+                            // This wait ends only when one of the three callbacks pulses. If none of
+                            // them runs for a file, the scan stalls here.
+                            Monitor.Wait(m_lock);
+                        }
+                        Monitor.Exit(m_lock);
                     }
-                    Monitor.Exit(m_lock);
                 }
             }
-
-            imdb.SearchResultsDownloaded -= new Imdb.SearchResultsDownloadedEventHandler(SearchResultsDownloaded);
-            imdb.MovieInfoDownloaded     -= new Imdb.MovieInfoDownloadedEventHandler(MovieInfoDownloadedEventHandler);
-            imdb.Exception               -= new Imdb.ExceptionEventHandler(imdb_Exception);
+            finally
+            {
+                // However the scan ends, even when the folder can't be read, this loader's
+                // handlers leave the shared Imdb, so the next scan is not answered twice.
+                imdb.SearchResultsDownloaded -= new Imdb.SearchResultsDownloadedEventHandler(SearchResultsDownloaded);
+                imdb.MovieInfoDownloaded     -= new Imdb.MovieInfoDownloadedEventHandler(MovieInfoDownloadedEventHandler);
+                imdb.Exception               -= new Imdb.ExceptionEventHandler(imdb_Exception);
+            }
 
             base.OnDoWork(e);
         }
