@@ -75,8 +75,6 @@ namespace IxteRen
             }
             finally
             {
-                // However the scan ends, even when the folder can't be read, this loader's
-                // handlers leave the shared Imdb, so the next scan is not answered twice.
                 imdb.SearchResultsDownloaded -= new Imdb.SearchResultsDownloadedEventHandler(SearchResultsDownloaded);
                 imdb.MovieInfoDownloaded     -= new Imdb.MovieInfoDownloadedEventHandler(MovieInfoDownloadedEventHandler);
                 imdb.Exception               -= new Imdb.ExceptionEventHandler(imdb_Exception);
