@@ -127,7 +127,7 @@ namespace IxteRen
         private void refreshToolStripMenuItem_Click(object sender, EventArgs e)
         {
             
-            // Rescans the folder last opened. Before any Open there is none, and the scan ends at
+            // Rescans the folder last opened. Before any Open there is none, and the scan fails at
             // once.
             OnLoad();
         }
@@ -167,11 +167,15 @@ namespace IxteRen
         private void copy_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             OnFormReady();
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message, "Copy failed");
         }
 
         private void loader_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             OnFormReady();
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message, "Scan failed");
         }
 
         /// <summary>

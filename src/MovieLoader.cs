@@ -46,7 +46,7 @@ namespace IxteRen
                 {
                     FileInfo info = new FileInfo(file);
 
-                    if (info.Extension.ToUpper() == ".AVI")
+                    if (info.Extension.ToUpperInvariant() == ".AVI")
                     {
                         string sName = info.Name.Substring(0, info.Name.LastIndexOf('.'));
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -42,18 +43,32 @@ namespace IxteRen.Tests
         }
 
         /// <summary>Sets the folder as Open does once its dialog is done, then scans it.</summary>
-        static List<string[]> Open(string folder)
+        static List<string[]> Open(string folder, string failure = null)
         {
             typeof(MovieExplorer).GetField("m_sFolder", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Form, folder);
-            return Refresh();
+            return Refresh(failure);
         }
 
-        /// <summary>Presses F5 for Refresh and waits for "Ready".</summary>
-        static List<string[]> Refresh()
+        /// <summary>Presses F5 for Refresh and waits for "Ready", closing the message titled failure.</summary>
+        static List<string[]> Refresh(string failure = null)
         {
             Form.Invoke((Action)(() => Assert.True((bool)typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new object[] { Message.Create(Form.Handle, 0x100, (IntPtr)Keys.F5, IntPtr.Zero), Keys.F5 }))));
-            for (int n = 0; n < 200 && !(bool)Form.Invoke((Func<bool>)(() => Get<MenuStrip>("_MenuStrip").Enabled)); n++)
+            return Rows(failure);
+        }
+
+        /// <summary>Waits for the menu that a scan or copy disabled, or else for the message titled failure,
+        /// which it closes; then lists the rows.</summary>
+        static List<string[]> Rows(string failure)
+        {
+            Func<Form> message = () => (Form)Form.Invoke((Func<Form>)(() => Application.OpenForms.Cast<Form>().FirstOrDefault(form => form != Form && form.Text == failure)));
+            for (int n = 0; n < 200 && (failure != null ? message() == null : !(bool)Form.Invoke((Func<bool>)(() => Get<MenuStrip>("_MenuStrip").Enabled))); n++)
                 Thread.Sleep(50);
+            if (failure != null)
+            {
+                Form box = message();
+                Assert.NotNull(box);
+                Form.Invoke((Action)box.Close);
+            }
             Assert.Equal("Ready", Get<ToolStripStatusLabel>("_StatusItemLabel").Text);
             return (List<string[]>)Form.Invoke((Func<List<string[]>>)(() => Get<ListView>("_List").Items.Cast<ListViewItem>()
                 .Select(item => new[] { item.SubItems[0].Text, item.SubItems[1].Text, item.SubItems[2].Text, item.SubItems[3].Text, (string)item.Tag }).ToList()));
@@ -104,7 +119,7 @@ namespace IxteRen.Tests
         [Fact]
         public void RefreshBeforeAnyOpenLeavesTheNextScanSingle()
         {
-            Assert.Empty(Open(null)); // no folder, as before any Open
+            Assert.Empty(Open(null, "Scan failed")); // no folder, as before any Open
             Assert.Equal(new[] { "Alien.avi", "Matrix.avi" }, Open(Folder("Alien.avi", "Matrix.avi")).Select(row => row[3]).OrderBy(name => name));
         }
 
@@ -128,6 +143,17 @@ namespace IxteRen.Tests
             // Copy's dialog leaves the target folder in SelectedPath; Refresh still scans the source.
             Form.Invoke((Action)(() => Get<FolderBrowserDialog>("_FolderBrowser").SelectedPath = target));
             Assert.Equal(files, Refresh().Select(row => row[4]).OrderBy(path => path));
+
+            // A file gone since the scan fails the copy, and the window says so.
+            File.Delete(files[1]);
+            Form.Invoke((Action)(() =>
+            {
+                Get<MenuStrip>("_MenuStrip").Enabled = false;
+                MovieCopy failing = new MovieCopy(files, target);
+                failing.RunWorkerCompleted += (RunWorkerCompletedEventHandler)Delegate.CreateDelegate(typeof(RunWorkerCompletedEventHandler), Form, typeof(MovieExplorer).GetMethod("copy_RunWorkerCompleted", BindingFlags.NonPublic | BindingFlags.Instance));
+                failing.RunWorkerAsync();
+            }));
+            Rows("Copy failed");
         }
 
         [Fact]
