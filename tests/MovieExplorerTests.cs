@@ -148,7 +148,6 @@ namespace IxteRen.Tests
             File.Delete(files[1]);
             Form.Invoke((Action)(() =>
             {
-                Get<MenuStrip>("_MenuStrip").Enabled = false;
                 MovieCopy failing = new MovieCopy(files, target);
                 failing.RunWorkerCompleted += (RunWorkerCompletedEventHandler)Delegate.CreateDelegate(typeof(RunWorkerCompletedEventHandler), Form, typeof(MovieExplorer).GetMethod("copy_RunWorkerCompleted", BindingFlags.NonPublic | BindingFlags.Instance));
                 failing.RunWorkerAsync();
