@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -146,12 +145,9 @@ namespace IxteRen.Tests
 
             // A file gone since the scan fails the copy, and the window says so.
             File.Delete(files[1]);
-            Form.Invoke((Action)(() =>
-            {
-                MovieCopy failing = new MovieCopy(files, target);
-                failing.RunWorkerCompleted += (RunWorkerCompletedEventHandler)Delegate.CreateDelegate(typeof(RunWorkerCompletedEventHandler), Form, typeof(MovieExplorer).GetMethod("copy_RunWorkerCompleted", BindingFlags.NonPublic | BindingFlags.Instance));
-                failing.RunWorkerAsync();
-            }));
+            MovieCopy failing = new MovieCopy(files, target);
+            failing.RunWorkerCompleted += (s, e) => Call("copy_RunWorkerCompleted", s, e);
+            failing.RunWorkerAsync();
             Rows("Copy failed");
         }
 
